@@ -1,3 +1,4 @@
+using AppFrm.BackgroundServices.Services;
 using AppFrm.Core.Account;
 using Microsoft.AspNetCore.Mvc.ApplicationParts;
 using Microsoft.Extensions.DependencyInjection;
@@ -12,6 +13,8 @@ public static class ServiceCollectionExtensions
     {
         var backgroundServicesWebAssembly = Assembly.GetAssembly(typeof(ServiceCollectionExtensions))
                                            ?? throw new Exception("Could not found the assembly of ServiceCollectionExtensions.");
+
+        services.AddSingleton<IBackgroundServiceStatusProvider, HostedServicesStatusProvider>();
 
         // auth module provider
         services.AddScoped<IModuleAuthorizationPermissionProvider, BackgroundServicesModuleAuthorizationPermissionProvider>();
