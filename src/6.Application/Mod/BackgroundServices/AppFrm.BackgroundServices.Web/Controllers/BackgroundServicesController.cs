@@ -36,9 +36,7 @@ public class BackgroundServicesController : ControllerBase
         if (backgroundServiceStatusProvider is null)
             return NotFound();
 
-        var list = await backgroundServiceStatusProvider.GetStatusAsync(loadOptions, cancellationToken);
-
-        return Ok(list);
+        return Ok(await backgroundServiceStatusProvider.GetStatusAsync(loadOptions, cancellationToken));
     }
 
     [HttpPost("{backgroundServiceId}/actions")]
@@ -52,8 +50,6 @@ public class BackgroundServicesController : ControllerBase
         if (backgroundServiceStatusProvider is null)
             return NotFound();
 
-        var result = await backgroundServiceStatusProvider.DoActionAsync(actionCall, cancellationToken);
-
-        return Ok(result);
+        return Ok(await backgroundServiceStatusProvider.DoActionAsync(actionCall, cancellationToken));
     }
 }
